@@ -199,8 +199,8 @@ public class cCrossPromoVideoDisplay : MonoBehaviour
 	{
 		if (eventType == cSimpleStoreItem.EventType.NEWLY_GAINED)
 		{
-			// Hides only while CanShowAds is true.
-			if (cMasterManager.GetInstance().m_CrossPromoVideoPlayer.CanShowAds())
+			// Hides once ads can no longer show, as OnAvailableItemRemoved does.
+			if (!cMasterManager.GetInstance().m_CrossPromoVideoPlayer.CanShowAds())
 			{
 				Hide(false);
 			}

@@ -1,0 +1,14 @@
+using GameAnalyticsSDK;
+
+public class cAnalyticsManager
+{
+	public void LogCrossPromoVideoShown(string video, string location)
+	{
+		GameAnalytics.NewDesignEvent("CrossPromo:Shown:" + location + ":" + video);
+	}
+
+	public void LogCrossPromoVideoPressed(string video, string location)
+	{
+		GameAnalytics.NewDesignEvent("CrossPromo:Pressed:" + location + ":" + video);
+	}
+}
