@@ -11,7 +11,7 @@ using Xunit;
 /// Each test gets its own copy of the remote server folder, a new data folder and a new scene; the
 /// game's static events and the stand-ins' settings start afresh.
 /// </summary>
-public abstract class SceneTest
+public abstract class SceneTest : IDisposable
 {
 	protected readonly string m_Server = Directory.CreateTempSubdirectory().FullName;
 	protected Scene m_Scene;
@@ -33,6 +33,11 @@ public abstract class SceneTest
 		{
 			File.Copy(file, ServerFile(Path.GetFileName(file)));
 		}
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(m_Server, true);
 	}
 
 	protected string ServerFile(string name)

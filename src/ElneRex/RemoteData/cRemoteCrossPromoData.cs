@@ -29,7 +29,7 @@ namespace ElneRex.RemoteData
 		}
 
 		[Serializable]
-		public class sCatalog
+		class sCatalog
 		{
 			public List<sCatalogItem> catalog = new List<sCatalogItem>();
 		}
