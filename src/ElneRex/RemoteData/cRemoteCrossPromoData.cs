@@ -45,9 +45,10 @@ namespace ElneRex.RemoteData
 
 			OnStartDownloadingAssets();
 			bool success = true;
+			string serverFolder = GetComponent<cRemoteDataManager>().m_ServerFolder;
 			foreach (sCatalogItem item in m_CatalogItems)
 			{
-				string source = Path.Combine(GetComponent<cRemoteDataManager>().m_ServerFolder, item.m_Video);
+				string source = Path.Combine(serverFolder, item.m_Video);
 				if (File.Exists(source))
 				{
 					File.Copy(source, Path.Combine(Application.persistentDataPath, item.m_Video), true);
