@@ -41,6 +41,7 @@ public class cCrossPromoVideoPlayer : MonoBehaviour
 	void OnDestroy()
 	{
 		m_VideoPlayer.loopPointReached -= OnLoopPointReached;
+		cRemoteCrossPromoData.OnFinishedDownloadingAssets -= OnFinishedDownloadingAssets;
 	}
 
 	public cRemoteCrossPromoData.sCatalogItem GetActiveCatalogItem()
@@ -154,6 +155,7 @@ public class cCrossPromoVideoPlayer : MonoBehaviour
 			}
 		}
 		m_bResetOnNextVideo = true;
+		m_iCurrentVideoIndex = 0;
 		m_AvailableVideos.Sort((x, y) => x.m_iPriority.CompareTo(y.m_iPriority));
 		OnCatalogUpdated();
 	}
@@ -220,6 +222,7 @@ public class cCrossPromoVideoPlayer : MonoBehaviour
 			{
 				DebugExtensions.LogCrossPromo("Asset was null!");
 				m_AvailableVideos.RemoveAt(m_iCurrentVideoIndex);
+				m_iCurrentVideoIndex--;
 				OnAvailableItemRemoved();
 				PlayNextVideo(loopCount);
 				return;
@@ -232,6 +235,7 @@ public class cCrossPromoVideoPlayer : MonoBehaviour
 				{
 					DebugExtensions.LogCrossPromo("File: " + path + " doesnt exist!");
 					m_AvailableVideos.RemoveAt(m_iCurrentVideoIndex);
+					m_iCurrentVideoIndex--;
 					OnAvailableItemRemoved();
 					PlayNextVideo(loopCount);
 					return;

@@ -124,6 +124,7 @@ public class CrossPromoTests : SceneTest
 	{
 		StartScene();
 		Frames(2);
+		PlayedGames(1);
 		FatApp.GetInstance().InstalledApps.Add("com.example.pocketkeeper");
 		m_Scene.Player.gameObject.SendMessage("OnApplicationPause", false);
 		Frames(2);
