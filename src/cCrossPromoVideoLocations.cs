@@ -42,7 +42,7 @@ public class cCrossPromoVideoLocations : MonoBehaviour
 	private void LinkRemoteData()
 	{
 		// get remote data
-		if (m_RemoteDataName.Length > 0 && (bool)cMasterManager.GetInstance().m_RemoteDataManager)
+		if (m_RemoteDataName.Length > 0 && cMasterManager.GetInstance().m_RemoteDataManager)
 			m_RemoteData = cMasterManager.GetInstance().m_RemoteDataManager.GetRemoteDataSetWithName(m_RemoteDataName);
 
 		if (m_RemoteData != null)
@@ -55,9 +55,9 @@ public class cCrossPromoVideoLocations : MonoBehaviour
 		}
 	}
 
-	public void OnRemoteDataProcessed(cRemoteData remoteData, string crcName)
+	public void OnRemoteDataProcessed(cRemoteData remoteData, string dataSetName)
 	{
-		if (string.Compare(crcName, m_RemoteDataName) == 0)
+		if (string.Compare(dataSetName, m_RemoteDataName) == 0)
 		{
 			DebugExtensions.LogCrossPromo("locations remotedata processed started");
 			string json = remoteData.GetJsonString();
@@ -112,8 +112,8 @@ public class cCrossPromoVideoLocations : MonoBehaviour
 					{
 						// Any positive number turns the ad-free rule on, e.g. 1 turns it on and 0
 						// turns it off.
-						int noAdsDiabled = int.Parse(crosspromo["noAdsDisables"].ToString());
-						m_bDisabledOnNoAds = (noAdsDiabled > 0);
+						int noAdsDisabled = int.Parse(crosspromo["noAdsDisables"].ToString());
+						m_bDisabledOnNoAds = (noAdsDisabled > 0);
 					}
 
 					// The catalogue is rebuilt because its tag filter depends on m_RemoteTags.
