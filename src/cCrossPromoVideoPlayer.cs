@@ -215,9 +215,9 @@ public class cCrossPromoVideoPlayer : MonoBehaviour
 		m_iLoopsLeft = m_iLoopCount = loopCount;
 		if (m_VideoPlayer != null)
 		{
-			cRemoteCrossPromoData remoteAssetData = cMasterManager.GetInstance().m_RemoteDataManager.GetComponent<cRemoteCrossPromoData>();
+			cRemoteCrossPromoData crossPromoData = cMasterManager.GetInstance().m_RemoteDataManager.GetComponent<cRemoteCrossPromoData>();
 			bool prefabMatch = false;
-			var path = remoteAssetData.GetAssetPath(m_AvailableVideos[m_iCurrentVideoIndex].m_Video, out prefabMatch);
+			var path = crossPromoData.GetAssetPath(m_AvailableVideos[m_iCurrentVideoIndex].m_Video, out prefabMatch);
 			if (path == null)
 			{
 				DebugExtensions.LogCrossPromo("Asset was null!");
